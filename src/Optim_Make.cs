@@ -291,7 +291,7 @@ public class Optim_Make : Optim_Par
 				}
 				else
 				{
-					Debug.LogError ("SelectLizun  Dont found");
+					Debug.LogError ("Mode4_Button  Dont found");
 				}
 
 
