@@ -231,6 +231,7 @@ public class Optim_Make : Optim_Par
 	}
 
 
+	[ContextMenu("Set_CurrencyType_Money")]
 	public void Set_CurrencyType_Money ()
 	{
 		for (int i = 0; i < info.Count; i++)

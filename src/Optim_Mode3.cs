@@ -193,6 +193,7 @@ public class Optim_Mode3 : Optim_Par
 	}
 
 
+	[ContextMenu("Set_CurrencyType_Money")]
 	public void Set_CurrencyType_Money ()
 	{
 		for (int i = 0; i < info.Count; i++)
