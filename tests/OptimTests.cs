@@ -14,6 +14,19 @@ public class OptimTests
 		return new GameObject ("list").AddComponent<T> ();
 	}
 
+	// A Make and a Mode3 list with count default entries each, for the editor tools.
+	static (Optim_Make, Optim_Mode3) Lists (int count)
+	{
+		Optim_Make make = List<Optim_Make> ();
+		Optim_Mode3 mode3 = List<Optim_Mode3> ();
+		for (int i = 0; i < count; i++)
+		{
+			make.info.Add (new OptimItemInfo_Make ());
+			mode3.info.Add (new OptimItemInfo_Mode3 ());
+		}
+		return (make, mode3);
+	}
+
 	static void Frames ()
 	{
 		while (EngineLoop.RunFrame ())
@@ -164,15 +177,10 @@ public class OptimTests
 	[Fact]
 	public void NumberingToolsCountOnFromTheFirstEntry ()
 	{
-		Optim_Make make = List<Optim_Make> ();
-		Optim_Mode3 mode3 = List<Optim_Mode3> ();
-		make.info.Add (new OptimItemInfo_Make { NUM = 10, settingsNum = 3, itemIndex = 5 });
-		mode3.info.Add (new OptimItemInfo_Mode3 { itemIndex = 5 });
-		for (int i = 0; i < 2; i++)
-		{
-			make.info.Add (new OptimItemInfo_Make ());
-			mode3.info.Add (new OptimItemInfo_Mode3 ());
-		}
+		(Optim_Make make, Optim_Mode3 mode3) = Lists (3);
+		make.info [0].NUM = 10;
+		make.info [0].settingsNum = 3;
+		make.info [0].itemIndex = mode3.info [0].itemIndex = 5;
 
 		make.Set_NUM ();
 		Assert.Equal (new [] { 10, 11, 12 }, make.info.ConvertAll (info => info.NUM));
@@ -189,13 +197,7 @@ public class OptimTests
 	[Fact]
 	public void PriceToolsSetStepsOrArrayEntries ()
 	{
-		Optim_Make make = List<Optim_Make> ();
-		Optim_Mode3 mode3 = List<Optim_Mode3> ();
-		for (int i = 0; i < 3; i++)
-		{
-			make.info.Add (new OptimItemInfo_Make ());
-			mode3.info.Add (new OptimItemInfo_Mode3 ());
-		}
+		(Optim_Make make, Optim_Mode3 mode3) = Lists (3);
 		make.fe_startPrice = mode3.fe_startPrice = 100;
 		make.fe_additionalPrice = mode3.fe_additionalPrice = 50;
 		make.Set_Prices_StartAndAdditional ();
@@ -213,15 +215,8 @@ public class OptimTests
 	[Fact]
 	public void SetAllToolsSetEveryEntry ()
 	{
-		Optim_Make make = List<Optim_Make> ();
-		Optim_Mode3 mode3 = List<Optim_Mode3> ();
-		List<OptimItemInfo_Par> all = new List<OptimItemInfo_Par> ();
-		for (int i = 0; i < 2; i++)
-		{
-			make.info.Add (new OptimItemInfo_Make ());
-			mode3.info.Add (new OptimItemInfo_Mode3 ());
-		}
-		all.AddRange (make.info);
+		(Optim_Make make, Optim_Mode3 mode3) = Lists (2);
+		List<OptimItemInfo_Par> all = new List<OptimItemInfo_Par> (make.info);
 		all.AddRange (mode3.info);
 
 		make.Set_LockItemType_Simple ();
