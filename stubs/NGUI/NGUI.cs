@@ -19,6 +19,7 @@ public class UIGrid : MonoBehaviour
 	// Lays out the active children in cells, then waits until it is enabled again.
 	void Update ()
 	{
+		bool horizontal = arrangement == Arrangement.Horizontal;
 		int n = 0;
 		for (int i = 0; i < transform.childCount; i++)
 		{
@@ -28,7 +29,6 @@ public class UIGrid : MonoBehaviour
 
 			int line = maxPerLine > 0 ? n / maxPerLine : 0;
 			int place = maxPerLine > 0 ? n % maxPerLine : n;
-			bool horizontal = arrangement == Arrangement.Horizontal;
 			child.localPosition = new Vector3 ((horizontal ? place : line) * cellWidth, -(horizontal ? line : place) * cellHeight, 0);
 			n++;
 		}
