@@ -91,7 +91,7 @@ public abstract class Optim_Par : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			// New objects are parented to the grid so the next FindAllItemsOnScene picks them up.
-			tempGameObj = Instantiate (sceneObjectPrefab, gridItems.transform) as GameObject;
+			tempGameObj = Instantiate (sceneObjectPrefab, gridItems.transform);
 			sceneObjects.Add (tempGameObj.GetComponent<OptimPref_Par> ());
 		}
 	}

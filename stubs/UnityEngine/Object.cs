@@ -13,10 +13,10 @@ namespace UnityEngine
 
 		// Clones a GameObject with its children and components, pointing references inside the
 		// original's hierarchy at their clones, as Unity does.
-		public static Object Instantiate (Object original, Transform parent)
+		public static T Instantiate<T> (T original, Transform parent) where T : Object
 		{
 			Dictionary<Object, Object> clones = new Dictionary<Object, Object> ();
-			GameObject clone = Copy ((GameObject) original, clones);
+			GameObject clone = Copy (original as GameObject, clones);
 			foreach (KeyValuePair<Object, Object> pair in clones)
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform)
@@ -33,7 +33,7 @@ namespace UnityEngine
 				}
 			}
 			clone.transform.SetParent (parent);
-			return clone;
+			return clone as T;
 		}
 
 		static GameObject Copy (GameObject original, Dictionary<Object, Object> clones)
